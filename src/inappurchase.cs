@@ -243,10 +243,10 @@ public class inappurchase : MonoBehaviour
 			PlayerPrefs.SetInt ("car1", 1);
 		}
 
-		if (textureNo == 3 && scorecount >= 5000) {
+		if (textureNo == 3 && scorecount >= 7000) {
 			buyy.gameObject.SetActive (false);
 			PlayerPrefs.SetInt ("setTexture", textureNo);
-			PlayerPrefs.SetInt ("Totalscore", scorecount - 5000);
+			PlayerPrefs.SetInt ("Totalscore", scorecount - 7000);
 			PlayerPrefs.SetInt ("car2", 1);
 		}
 		if (textureNo == 4 && scorecount >= 6000) {
@@ -278,7 +278,7 @@ public class inappurchase : MonoBehaviour
 			buy ();
 		}
 
-		else if(textureNo == 3 && scorecount >= 5000){
+		else if(textureNo == 3 && scorecount >= 7000){
 			buy();
 
 		}else if(textureNo == 4 && scorecount >= 6000){
