@@ -29,7 +29,7 @@ public static class Scenes {
 		Engine.Frame (frame);
 		Show (game);
 		Console.WriteLine ("enemy 0 dies");
-		gameplay.Isdead = true;
+		gameplay.Isdead++;
 		for (int f = 0; f < 100 && !game.Success.activeSelf; f++) {
 			Engine.Frame (frame);
 			if (f % 10 == 0) {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 
 /// <summary>
-/// Level controller: enables this level's enemies, counts kills from the static Isdead flag, adds
+/// Level controller: enables this level's enemies, counts kills from the static Isdead count, adds
 /// score and shows the win, lose and pause panels. Other scripts talk to it through the static
 /// flags and ins.
 /// </summary>
@@ -13,7 +13,7 @@ public class gameplay : MonoBehaviour {
 	public static bool playerdead;
 	[SeparatorAttribute("General")]
 	[HideInInspector]
-	public static bool Isdead = false;
+	public static int Isdead = 0;
 	private float myTimer = 0;
 	private int EnemyLeft;
 	public Text EnemyLefttext;
@@ -296,9 +296,9 @@ public class gameplay : MonoBehaviour {
 			i=1;
 		}
 
-		// Isdead is a one-frame signal. Each time it is seen, one kill is counted and 300 points
-		// are added to the saved "Totalscore". Two kills set in the same frame count as one.
-		if(Isdead){
+		// Isdead counts the enemy deaths not yet taken. Each one is a kill, and 300 points
+		// are added to the saved "Totalscore", so kills in the same frame all count.
+		while(Isdead > 0){
 			EnemyLeft--;
 			lvlScore+=300;
 			int score =PlayerPrefs.GetInt("Totalscore");
@@ -306,7 +306,7 @@ public class gameplay : MonoBehaviour {
 			TotalScore = PlayerPrefs.GetInt("Totalscore");
 			totalScoreScene.text = TotalScore.ToString ();
 				totalScoreSucces.text=lvlScore.ToString();
-			Isdead = false;
+			Isdead--;
 		}
 		
 		// j makes sure the win coroutine starts only once, even though EnemyLeft stays at 0 on

@@ -37,7 +37,7 @@ public class LevelTests : SceneTest {
 	[Fact]
 	public void AKillCountsAndTheLastOneWinsThreeSecondsLater () {
 		var game = Level (1);
-		gameplay.Isdead = true;
+		gameplay.Isdead++;
 		Play (0.2f);
 		Assert.Equal ("0", game.EnemyLefttext.text);
 		Assert.Equal (300, PlayerPrefs.GetInt ("Totalscore"));
@@ -55,25 +55,32 @@ public class LevelTests : SceneTest {
 	[Fact]
 	public void TwoKillsCountTwiceAndOnlyTheLastWins () {
 		var game = Level (2);
-		gameplay.Isdead = true;
+		gameplay.Isdead++;
 		Play (0.1f);
-		gameplay.Isdead = true;
+		gameplay.Isdead++;
 		Play (0.1f);
 		Assert.Equal (600, PlayerPrefs.GetInt ("Totalscore"));
 		Play (3.1f);
 		Assert.True (game.Success.activeSelf);
 
 		game = Level (2);
-		gameplay.Isdead = true;
+		gameplay.Isdead++;
 		Play (4f);
 		Assert.Equal ("1", game.EnemyLefttext.text);
 		Assert.False (game.Success.activeSelf);
+
+		game = Level (2);
+		gameplay.Isdead++;
+		gameplay.Isdead++;
+		Play (3.2f);
+		Assert.Equal ("0", game.EnemyLefttext.text);
+		Assert.True (game.Success.activeSelf);
 	}
 
 	[Fact]
 	public void LosingShowsTheLosePanelTwoSecondsLaterWithTheLevelsScore () {
 		var game = Level (2);
-		gameplay.Isdead = true;
+		gameplay.Isdead++;
 		Play (0.1f);
 		gameplay.playerdead = true;
 		Play (1.8f);
@@ -87,7 +94,7 @@ public class LevelTests : SceneTest {
 	[Fact]
 	public void PauseStopsTimeAndTheWinWaitUntilResume () {
 		var game = Level (1);
-		gameplay.Isdead = true;
+		gameplay.Isdead++;
 		Play (0.2f);
 		game.exit ();
 		Assert.True (game.pause.activeSelf);
